@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class dragpolice : MonoBehaviour {
+
+	public LevelManager lm;
+
+	void Start () {
+		lm = FindObjectOfType(typeof(LevelManager)) as LevelManager;
+	}
+	
+	
+	void Update () {
+		
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{   
+		//slow down car
+		if(other.gameObject.CompareTag ("Player"))
+		{
+			Debug.Log("drag");
+		}
+			// These lines run for every entering collider, not only the tagged player.
+			lm.RCC.enabled = false;
+			other.GetComponent<Rigidbody>().drag = 10;
+	}
+}
