@@ -19,9 +19,8 @@ public class dragpolice : MonoBehaviour {
 		if(other.gameObject.CompareTag ("Player"))
 		{
 			Debug.Log("drag");
-		}
-			// These lines run for every entering collider, not only the tagged player.
 			lm.RCC.enabled = false;
 			other.GetComponent<Rigidbody>().drag = 10;
+		}
 	}
 }

@@ -655,12 +655,12 @@ namespace Utiltiy
 
 
         /// <summary>
-        /// Writes the current index back under the level key and clears TotalScore before loading
-        /// the level scene, whose Start reads that key.
+        /// Writes the next level's index under the level key, as CLProgress does, and clears
+        /// TotalScore before loading the level scene, whose Start reads that key.
         /// </summary>
         public void NextLevelWatchVideo()
         {
-            PlayerPrefs.SetInt(levelKey, levelId);
+            PlayerPrefs.SetInt(levelKey, levelId + 1);
             PlayerPrefs.SetInt("TotalScore", 0);
            
             SceneManager.LoadSceneAsync("CrazyLevelScene");
