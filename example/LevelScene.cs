@@ -19,6 +19,8 @@ public class LevelScene
 
     public static void Build(UnityEngine.SceneManagement.Scene scene)
     {
+        if (scene.name != "CrazyLevelScene")
+            return;
         LevelScene built = new LevelScene();
         GameObject root = new GameObject(scene.name);
         root.SetActive(false);

@@ -117,7 +117,7 @@ namespace UnityEngine
         internal static float unscaledDeltaTime;
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
@@ -138,7 +138,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) => SceneManager.LoadSceneAsync(name);
     }
 
-    public enum ScreenOrientation { Portrait, LandscapeLeft }
+    public enum ScreenOrientation { LandscapeLeft }
 
     public static class Screen
     {

@@ -151,6 +151,9 @@ public class LevelFlowTests
         Assert.False(scene.master.failOneCanvas.activeSelf);
         Assert.True(scene.master.failed.activeSelf);
         Assert.Equal(0, Time.timeScale);
+        scene.master.skip();
+        scene.master.skipno();
+        Assert.True(scene.master.failed.activeSelf);
         scene.master.SkipYesButton();
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
     }
@@ -186,6 +189,14 @@ public class LevelFlowTests
         Assert.Contains("OpenURL: market://details?id=" + Adpack.PACKAGE_NAME, Play.Output(scene.master.Rateus));
         Assert.False(scene.master.rateus.activeSelf);
         Assert.Equal(1, Time.timeScale);
+        foreach (System.Action close in new System.Action[] { scene.master.later, scene.master.cargame })
+        {
+            scene.master.rateus.SetActive(true);
+            Time.timeScale = 0;
+            close();
+            Assert.False(scene.master.rateus.activeSelf);
+            Assert.Equal(1, Time.timeScale);
+        }
     }
 
     [Fact]
