@@ -16,7 +16,7 @@ public class DoorOpenInside : MonoBehaviour {
     // Use this for initialization
     void Start () {
         m_Animator = GetComponentInParent<Animator>();
-        boxcollider = GetComponentInParent<BoxCollider>();
+        boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // Requires a sibling named Outside under the same parent.
         outsideObject = transform.parent.Find("Outside").transform;
 

@@ -29,6 +29,7 @@ public class DoubleCheck : MonoBehaviour {
     public void StartCountDown()
     {
         count = true;
+        PlayerEntered = false;
     }
 
 	void Update ()

@@ -50,6 +50,8 @@ public class EnterLawn : MonoBehaviour {
     /// </summary>
     IEnumerator fadeOut()
     {
+        // An earlier fade left the screen clear, so it is made black again first.
+        blackScreen.CrossFadeAlpha(1f, 0f, true);
        
         yield return new WaitForSeconds(1f);
 

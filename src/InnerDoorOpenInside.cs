@@ -19,7 +19,7 @@ public class InnerDoorOpenInside : MonoBehaviour {
     void Start()
     {
         m_Animator = GetComponentInParent<Animator>();
-        boxcollider = GetComponentInParent<BoxCollider>();
+        boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // Requires a sibling named Outside under the same parent.
         outsideObject = transform.parent.Find("Outside").transform;
 

@@ -19,7 +19,7 @@ public class InnerDoorOpenOutside : MonoBehaviour
     void Start()
     {
         m_Animator = GetComponentInParent<Animator>();
-        boxcollider = GetComponentInParent<BoxCollider>();
+        boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // The inside trigger must be the parent's first child.
         insideObject = transform.parent.GetChild(0).transform;
 

@@ -50,6 +50,7 @@ namespace UnityEngine.UI
                 passed += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
                 color.a = from + (alpha - from) * Math.Min(passed / duration, 1);
             }
+            color.a = alpha;
         }
     }
 

@@ -32,6 +32,7 @@ public class HouseAndTrafficTests
         GameObject outside = Play.Make("Outside", -2, door);
         Play.Trigger(inside);
         Play.Trigger(outside);
+        door.AddComponent<BoxCollider>();
         return (door.AddComponent<Animator>(), inside, outside);
     }
 
@@ -52,6 +53,7 @@ public class HouseAndTrafficTests
         Assert.False(inside.activeSelf);
         Assert.True(items.activeSelf);
         Assert.True(check.enabled);
+        Assert.False(door.GetComponent<BoxCollider>().enabled);
         Play.MoveTo(man, -10);
         Engine.Run(4.7f);
         Assert.True(door.GetBool("openDoor"));
@@ -59,6 +61,7 @@ public class HouseAndTrafficTests
         Assert.False(door.GetBool("openDoor"));
         Assert.True(inside.activeSelf);
         Assert.True(outside.GetComponent<BoxCollider>().enabled);
+        Assert.True(door.GetComponent<BoxCollider>().enabled);
 
         check.enabled = false;
         Play.MoveTo(man, 2);
@@ -143,6 +146,12 @@ public class HouseAndTrafficTests
         Assert.False(check.enabled);
         Engine.Run(11);
         Assert.True(items.activeSelf);
+
+        Play.MoveTo(player, 0);
+        check.enabled = true;
+        check.StartCountDown();
+        Engine.Run(10.2f);
+        Assert.False(items.activeSelf);
     }
 
     [Fact]
@@ -180,6 +189,7 @@ public class HouseAndTrafficTests
         Assert.False(black.gameObject.activeSelf);
 
         Play.MoveTo(player, 60);
+        Assert.Equal(1, black.color.a);
         Assert.True(kitchen.activeSelf);
         Assert.False(lawn.activeSelf);
         Assert.Equal(30, player.transform.position.x);
