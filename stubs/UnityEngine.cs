@@ -173,6 +173,9 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+
+        /// <summary>Keys pressed since the last frame.</summary>
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static int frameCount;
         static double time;
         internal static bool loading;
@@ -209,6 +212,7 @@ namespace UnityEngine
                 if (coroutines.Contains(routine) && routine.frame < frameCount && time >= routine.resumeAt)
                     Step(routine);
             Tick("LateUpdate");
+            keysDown.Clear();
         }
 
         /// <summary>Runs frames of the given length until that much time has passed.</summary>
@@ -228,10 +232,10 @@ namespace UnityEngine
 
         public static void HoldKey(KeyCode key, bool down)
         {
-            if (down)
-                keys.Add(key);
-            else
+            if (!down)
                 keys.Remove(key);
+            else if (keys.Add(key))
+                keysDown.Add(key);
         }
 
         internal static List<T> Live<T>() =>

@@ -179,7 +179,7 @@ namespace Utiltiy
         
         private void Update()
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
                 {
