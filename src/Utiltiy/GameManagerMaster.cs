@@ -89,7 +89,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 1;
-                    StartCoroutine(strtok());                    
+                    StartCoroutine(startwindow());                    
                     LevelManager.LevelOne();
                     break;
 
@@ -98,7 +98,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 2;
-                     StartCoroutine(strtok());
+                     StartCoroutine(startwindow());
                     LevelManager.LevelTwo();
                     break;
 
@@ -107,7 +107,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 3;
-                    StartCoroutine(strtok());                    
+                    StartCoroutine(startwindow());                    
                     LevelManager.LevelThree();
                     break;
 
@@ -119,8 +119,8 @@ namespace Utiltiy
                     // Only level 4 asks for a rating. The start panel appears after 2 s and sets
                     // timeScale to 0, so this 10 s scaled wait only keeps counting after startok
                     // resumes play.
-                    StartCoroutine(ratesuss());
-                    StartCoroutine(strtok());                   
+                    StartCoroutine(rateuswindow());
+                    StartCoroutine(startwindow());                   
                     LevelManager.LevelFour();
                     break;
 
@@ -129,7 +129,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 5;
-                    StartCoroutine(strtok());                  
+                    StartCoroutine(startwindow());                  
                     LevelManager.LevelFive();
                     break;
 
@@ -138,7 +138,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 6;
-                    StartCoroutine(strtok());
+                    StartCoroutine(startwindow());
                     LevelManager.LevelSix();
                     break;
 
@@ -146,7 +146,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 7;
-                    StartCoroutine(strtok());
+                    StartCoroutine(startwindow());
                     LevelManager.LevelSeven();
                     break;
 
@@ -154,7 +154,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 8;
-                    StartCoroutine(strtok());                    
+                    StartCoroutine(startwindow());                    
                     LevelManager.LevelEight();
                     break;
 
@@ -162,7 +162,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 9;
-                    StartCoroutine(strtok());                   
+                    StartCoroutine(startwindow());                   
                     LevelManager.LevelNine();
                     break;
 
@@ -171,7 +171,7 @@ namespace Utiltiy
                     LevelState.makeArrowNeeded();
                     LevelState.levelUncleared();
                     LevelState.CurrentLevel = 10;
-                    StartCoroutine(strtok());                   
+                    StartCoroutine(startwindow());                   
                     LevelManager.LevelTen();
                     break;
             }
@@ -205,8 +205,8 @@ namespace Utiltiy
             }
 
 
-            // Interstitials rotate through five helpers by level. Index n uses Add((n mod 5) + 1),
-            // so index 5 uses Add1 and index 9 uses Add5.
+            // Interstitials rotate through five helpers by level. Index n uses ShowAd((n mod 5) + 1),
+            // so index 5 uses ShowAd1 and index 9 uses ShowAd5.
             switch (levelId)
             {
                 case 0:
@@ -215,8 +215,8 @@ namespace Utiltiy
                     // levelUncleared also resets the flag so later frames do not fire again.
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add1());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd1());
+                        StartCoroutine(successwindow());
                         // Progress is saved at once, before the success panel appears 2 s later.
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
@@ -228,8 +228,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add2());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd2());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -240,8 +240,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add3());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd3());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -252,8 +252,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add4());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd4());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -264,8 +264,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add5());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd5());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -276,8 +276,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add1());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd1());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -288,8 +288,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add2());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd2());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -300,8 +300,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add3());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd3());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -312,8 +312,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add4());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd4());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -324,8 +324,8 @@ namespace Utiltiy
 
                     if (LevelState.levelCleared() && levelup)
                     {
-                        StartCoroutine(Add5());
-                        StartCoroutine(Suceeswindow());
+                        StartCoroutine(ShowAd5());
+                        StartCoroutine(successwindow());
                         MarkLevelCompleted();
                         LevelState.levelUncleared();
                         levelup = false;
@@ -335,10 +335,10 @@ namespace Utiltiy
         }
 
         /// <summary>
-        /// Each AddN waits 1.5 s so the ad follows the moment of clearing, then tries one network
+        /// Each ShowAdN waits 1.5 s so the ad follows the moment of clearing, then tries one network
         /// and falls back to a second. When neither is ready, nothing is shown.
         /// </summary>
-        private IEnumerator Add1()
+        private IEnumerator ShowAd1()
         {
             yield return new WaitForSeconds(1.5f);
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
@@ -354,7 +354,7 @@ namespace Utiltiy
             }                 
         }
 
-        private IEnumerator Add2()
+        private IEnumerator ShowAd2()
         {
             yield return new WaitForSeconds(1.5f);
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
@@ -370,7 +370,7 @@ namespace Utiltiy
             }
         }
 
-        private IEnumerator Add3()
+        private IEnumerator ShowAd3()
         {
             yield return new WaitForSeconds(1.5f);
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
@@ -386,7 +386,7 @@ namespace Utiltiy
             }
         }
 
-        private IEnumerator Add4()
+        private IEnumerator ShowAd4()
         {
             yield return new WaitForSeconds(1.5f);
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
@@ -403,7 +403,7 @@ namespace Utiltiy
             }
         }
 
-        private IEnumerator Add5()
+        private IEnumerator ShowAd5()
         {
             yield return new WaitForSeconds(1.5f);
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
@@ -447,13 +447,13 @@ namespace Utiltiy
     
         public void ShowSuccessPopUp()
         {
-            StartCoroutine(Suceeswindow());
+            StartCoroutine(successwindow());
         }
         /// <summary>
         /// The instructions panel closes at once. The success panel and the freeze come 2 s later,
         /// which lets the finish play out in real time.
         /// </summary>
-        private IEnumerator Suceeswindow()
+        private IEnumerator successwindow()
         {
             
             m_InsPanel.SetActive(false);
@@ -470,20 +470,19 @@ namespace Utiltiy
 
         public void ShowStartPopUp()
         {
-            StartCoroutine(strtok());
+            StartCoroutine(startwindow());
         }
         /// <summary>
         /// Waits 2 s of scaled time, then shows the start panel and freezes play until startok.
         /// </summary>
-        private IEnumerator strtok()
+        private IEnumerator startwindow()
         {
-            float waittime = 2f;
-            yield return new WaitForSeconds(waittime);
+            yield return new WaitForSeconds(2f);
             start.SetActive(true);
             Time.timeScale = 0;
         }
 
-        private IEnumerator ratesuss()
+        private IEnumerator rateuswindow()
         {
             yield return new WaitForSeconds(10.0f);
             rateus.SetActive(true);
