@@ -64,7 +64,7 @@ namespace Utiltiy
                 Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
                 Heyzap.HZInterstitialAd.fetch("default");
                 admob.Admob.Instance().loadInterstitial();
-                AppLovin.SetSdkKey(Adpack.apploving);
+                AppLovin.SetSdkKey(Adpack.APPLOVIN_SDK_KEY);
                 AppLovin.InitializeSdk();
                 AppLovin.SetUnityAdListener(gameObject.name);
                 AppLovin.PreloadInterstitial(null);
