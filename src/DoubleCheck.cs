@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class DoubleCheck : MonoBehaviour {
 
-    bool count;
+    bool counting;
 
     public GameObject RoomItems;
     bool PlayerEntered;
@@ -28,14 +28,14 @@ public class DoubleCheck : MonoBehaviour {
     /// </summary>
     public void StartCountDown()
     {
-        count = true;
+        counting = true;
         PlayerEntered = false;
     }
 
 	void Update ()
      {
          // If time is not calculated by countdown, decrease time. Otherwise, count 10 seconds and turn on items and off previous items.  
-         if (count && time > -1.0f)
+         if (counting && time > -1.0f)
              time -= Time.deltaTime;
 
          // If the player has not entered within the window, the room items are switched off and
@@ -46,7 +46,7 @@ public class DoubleCheck : MonoBehaviour {
              if (RoomItems != null)
                  RoomItems.SetActive(false);
 
-             count = false;
+             counting = false;
              time = 10.0f;
              this.GetComponent<DoubleCheck>().enabled = false;
          }
@@ -64,7 +64,7 @@ public class DoubleCheck : MonoBehaviour {
             {
                 print("Items Off.");
                 RoomItems.SetActive(false);
-                count = false;
+                counting = false;
                 time = 10.0f;
                 this.GetComponent<DoubleCheck>().enabled = false;
 
@@ -72,7 +72,7 @@ public class DoubleCheck : MonoBehaviour {
             else if (time > 0.0f)
             {
                 print("Items On.");
-                count = false;
+                counting = false;
                 time = 10.0f;
                 this.GetComponent<DoubleCheck>().enabled = false;
             }

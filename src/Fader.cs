@@ -9,7 +9,7 @@ public class Fader : MonoBehaviour
     /// <summary>
     /// Holds the current alpha between steps and keeps its value across calls.
     /// </summary>
-    private float count;
+    private float alpha;
 
 
     void Start()
@@ -48,15 +48,15 @@ public class Fader : MonoBehaviour
 		do
 		{
 			yield return new WaitForSeconds(0.05f);
-            count += 0.1f; //increase the alpha slightly
+            alpha += 0.1f; //increase the alpha slightly
             col = faderImage.color;
-            col.a = count;
+            col.a = alpha;
             faderImage.color = col; //update the image color			
-		} while (count < 1.0f); //repeat until the color is opaque
+		} while (alpha < 1.0f); //repeat until the color is opaque
 
-        count = 1.0f;
+        alpha = 1.0f;
         col = faderImage.color;
-        col.a = count;
+        col.a = alpha;
         faderImage.color = col; //update the image color
 
         // Holds fully black for 1 second before fading back.
@@ -65,15 +65,15 @@ public class Fader : MonoBehaviour
         do
         {
             yield return new WaitForSeconds(0.05f);
-            count -= 0.1f; //decrease the alpha slightly
+            alpha -= 0.1f; //decrease the alpha slightly
             col = faderImage.color;
-            col.a = count;
+            col.a = alpha;
             faderImage.color = col; //update the image color			
-        } while (count > 0.0f); //repeat until the color is transparent
+        } while (alpha > 0.0f); //repeat until the color is transparent
 
-        count = 0.0f;
+        alpha = 0.0f;
         col = faderImage.color;
-        col.a = count;
+        col.a = alpha;
         faderImage.color = col; //update the image color
 
         // Deactivates itself when done, so callers must reactivate the object before fading again.

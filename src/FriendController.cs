@@ -6,7 +6,7 @@ public class FriendController : MonoBehaviour {
     Animator m_Animator;
     public GameObject m_StoppingPoint;
     Vector3 stopPoint;
-    float RMDist;
+    float remainingDistance;
     bool walking = true;
 	void Start () {
         m_Animator = GetComponent<Animator>();
@@ -19,10 +19,10 @@ public class FriendController : MonoBehaviour {
 	// This makes AI Jonnie stop walking near the Player in outside scene of Single Player.
 	void Update ()
     {
-        RMDist = Vector3.Distance(this.transform.position,stopPoint);
+        remainingDistance = Vector3.Distance(this.transform.position,stopPoint);
 
         // Stops within 1 unit of the stop point and disables itself, so this runs once.
-        if (RMDist < 1 && walking == true)
+        if (remainingDistance < 1 && walking == true)
         {
             m_Animator.SetBool("walk", false);
             walking = false;
