@@ -18,7 +18,7 @@ public class DoorOpenInside : MonoBehaviour {
         m_Animator = GetComponentInParent<Animator>();
         boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // Requires a sibling named Outside under the same parent.
-        outsideObject = transform.parent.Find("Outside").transform;
+        outsideObject = transform.parent.Find("Outside");
 
 
 	}

@@ -19,7 +19,7 @@ public class DoorOpenOutside : MonoBehaviour {
         m_Animator = GetComponentInParent<Animator>();
         boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // The inside trigger must be the parent's first child.
-        insideObject = transform.parent.GetChild(0).transform;
+        insideObject = transform.parent.GetChild(0);
         
 	}
 	

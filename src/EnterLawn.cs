@@ -26,7 +26,7 @@ public class EnterLawn : MonoBehaviour {
                 kitchen.SetActive(false);
                 lawn.SetActive(true);
                 // The first child marks the arrival point on the other side.
-                other.gameObject.transform.position = gameObject.transform.GetChild(0).transform.position;
+                other.gameObject.transform.position = transform.GetChild(0).position;
                 StartCoroutine(fadeOut());
             }
            else if (gameObject.name.Equals("EnterHouse"))
@@ -34,7 +34,7 @@ public class EnterLawn : MonoBehaviour {
                 blackScreen.gameObject.SetActive(true);
                 kitchen.SetActive(true);
                 lawn.SetActive(false);
-                other.gameObject.transform.position = gameObject.transform.GetChild(0).transform.position;
+                other.gameObject.transform.position = transform.GetChild(0).position;
                 StartCoroutine(fadeOut());
 
             }

@@ -21,7 +21,7 @@ public class InnerDoorOpenInside : MonoBehaviour {
         m_Animator = GetComponentInParent<Animator>();
         boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // Requires a sibling named Outside under the same parent.
-        outsideObject = transform.parent.Find("Outside").transform;
+        outsideObject = transform.parent.Find("Outside");
 
     }
 

@@ -21,7 +21,7 @@ public class InnerDoorOpenOutside : MonoBehaviour
         m_Animator = GetComponentInParent<Animator>();
         boxcollider = transform.parent.GetComponentInParent<BoxCollider>();
         // The inside trigger must be the parent's first child.
-        insideObject = transform.parent.GetChild(0).transform;
+        insideObject = transform.parent.GetChild(0);
 
     }
 

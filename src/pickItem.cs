@@ -45,8 +45,7 @@ public class pickItem : MonoBehaviour {
                 if(requirePosition)
                 {
                     // calling a position for specific items
-                    Vector3 previousPosition = gameObject.transform.GetChild(0).gameObject.transform.position;
-                    listener.PlayerPosition(previousPosition);
+                    listener.PlayerPosition(transform.GetChild(0).position);
                 }
 
 				// Shows the action button belonging to the current skin.
@@ -58,15 +57,13 @@ public class pickItem : MonoBehaviour {
                 listener = other.gameObject.GetComponent<PlayerMovement>();
                 // Every branch except a plain pickup reads the first child's position, so this
                 // object needs a child.
-                Vector3 previousPosition = gameObject.transform.GetChild(0).gameObject.transform.position;
-                listener.PlaceItem(previousPosition,m_Animation);
+                listener.PlaceItem(transform.GetChild(0).position,m_Animation);
                 pickup [gameplay.count].gameObject.SetActive (true);
             }
             else if (throwParticles)        //  the particles are thown in this case
             {
                 listener = other.gameObject.GetComponent<PlayerMovement>();
-                Vector3 previousPosition = gameObject.transform.GetChild(0).gameObject.transform.position;
-                listener.ThrowParticles(gameObject ,previousPosition, m_Animation);
+                listener.ThrowParticles(gameObject ,transform.GetChild(0).position, m_Animation);
                 pickup[gameplay.count].gameObject.SetActive (true);
             }
         }
