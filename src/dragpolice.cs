@@ -5,7 +5,7 @@ public class dragpolice : MonoBehaviour {
 	public LevelManager lm;
 
 	void Start () {
-		lm = FindObjectOfType(typeof(LevelManager)) as LevelManager;
+		lm = FindObjectOfType<LevelManager>();
 	}
 	
 	

@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object exists) => exists is not null;
 
-        public static Object FindObjectOfType(Type type) => Engine.Live<Component>().FirstOrDefault(type.IsInstanceOfType);
+        public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
 
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live<T>().ToArray();
     }
